@@ -27,14 +27,13 @@ namespace BrilaBex.Utils
 		}
 
 		/// <summary>
-		/// Fits only the longer side (width when landscape, height otherwise) to the target and
-		/// keeps the aspect ratio, so the shorter side may still overflow. A 400x200 source in a
-		/// 100x300 target becomes 100x50.
+		/// Fits the side whose ratio to the target's side is the larger and keeps the aspect ratio,
+		/// so the result lies within the target. A 400x200 source in a 100x300 target becomes 100x50.
 		/// </summary>
 		public static void Scale(ref Rectangle source, Rectangle target, bool expand, bool contract)
 		{
-			// A square source counts as portrait, so its height decides.
-			bool isLandscape = source.Width > source.Height;
+			// Landscape relative to the target's shape; with equal ratios the height decides.
+			bool isLandscape = (float)source.Width / target.Width > (float)source.Height / target.Height;
 			bool isUndersized = false;
 			bool isOversized = false;
 
