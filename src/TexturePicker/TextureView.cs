@@ -14,7 +14,7 @@ namespace TexturePicker
 
 		public TextureView()
 		{
-			this.SetStyle(ControlStyles.ResizeRedraw | ControlStyles.DoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
+			this.SetStyle(ControlStyles.ResizeRedraw, true);
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
