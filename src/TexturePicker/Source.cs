@@ -84,11 +84,23 @@ namespace TexturePicker
 		{
 			TextureComponents tc = GetTextureComponents(file);
 
-			// XOR toggles the bit, so it clears the flag only if that component was present.
-			this.components ^= tc;
+			// The flag is cleared only when none of the remaining files holds that component.
+			this.components &= ~tc;
+			foreach(FileInfo held in this.associatedFiles)
+				this.components |= GetTextureComponents(held);
 			
 			if(tc == TextureComponents.Combined)
 				haveCombined = false;
+
+			// The main file is chosen again among the remaining files as on insert: the first
+			// colour file, else the last alpha mask.
+			if(this.mainFile == file)
+			{
+				this.mainFile = null;
+				foreach(FileInfo held in this.associatedFiles)
+					if(this.mainFile == null || GetTextureComponents(this.mainFile) != TextureComponents.RGB)
+						this.mainFile = held;
+			}
 		}
 
 		#region Public properties

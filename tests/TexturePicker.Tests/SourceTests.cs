@@ -48,9 +48,16 @@ namespace TexturePicker.Tests
 			Source source = new Source("Pack");
 			source.AssociatedFiles.Add(new FileInfo("brick_rgb.png"));
 			source.AssociatedFiles.Add(new FileInfo("brick_a.png"));
+			FileInfo colour = new FileInfo("brick2_rgb.png");
+			source.AssociatedFiles.Add(colour);
 
 			source.AssociatedFiles.RemoveAt(1);
 			Assert.Equal(TextureComponents.RGB, source.Components);
+
+			// The main file goes, and another colour file still holds the component.
+			source.AssociatedFiles.RemoveAt(0);
+			Assert.Equal(TextureComponents.RGB, source.Components);
+			Assert.Same(colour, source.MainFile);
 		}
 	}
 }
