@@ -5,7 +5,8 @@ namespace TexturePicker
 {
 	/// <summary>
 	/// Keeps a list of Source objects plus a name lookup table. The table is updated only on
-	/// insert, remove and clear, so renaming a Source after adding it leaves the old key in place.
+	/// insert, remove, set and clear, so renaming a Source after adding it leaves the old key in
+	/// place.
 	/// </summary>
 	public class SourceCollection : CollectionBase
 	{
@@ -35,7 +36,19 @@ namespace TexturePicker
 		{
 			base.OnRemoveComplete (index, value);
 			Source source = (Source)value;
-			this.sourceByName.Remove(source.Name);
+			// A name that another Source still holds goes to the last such Source in the list.
+			if(this.sourceByName[source.Name] == source)
+			{
+				this.sourceByName.Remove(source.Name);
+				foreach(Source other in this.List)
+					if(other.Name == source.Name) this.sourceByName[other.Name] = other;
+			}
+		}
+		protected override void OnSetComplete(int index, object oldValue, object newValue)
+		{
+			base.OnSetComplete (index, oldValue, newValue);
+			this.OnRemoveComplete(index, oldValue);
+			this.OnInsertComplete(index, newValue);
 		}
 		protected override void OnValidate(object value)
 		{

@@ -6,8 +6,8 @@ using Xunit;
 namespace TexturePicker.Tests
 {
 	/// <summary>
-	/// Source's rules for the files handed to it through its SourceFileCollection. The files need
-	/// not exist: only their names count.
+	/// Source's rules for the files handed to it through its SourceFileCollection, and the name
+	/// lookup of SourceCollection. The files need not exist: only their names count.
 	/// </summary>
 	public class SourceTests
 	{
@@ -58,6 +58,18 @@ namespace TexturePicker.Tests
 			source.AssociatedFiles.RemoveAt(0);
 			Assert.Equal(TextureComponents.RGB, source.Components);
 			Assert.Same(colour, source.MainFile);
+		}
+
+		[Fact]
+		public void ReplacingASourceByIndexMovesItsName()
+		{
+			SourceCollection sources = new SourceCollection();
+			sources.Add(new Source("PackA"));
+			Source replacement = new Source("PackB");
+
+			sources[0] = replacement;
+			Assert.Null(sources["PackA"]);
+			Assert.Same(replacement, sources["PackB"]);
 		}
 	}
 }
