@@ -458,6 +458,7 @@ namespace TexturePicker {
         {
             AboutDialog dlg = new AboutDialog();
             dlg.ShowDialog(this);
+            dlg.Dispose();
         }
 
         /// <summary>
