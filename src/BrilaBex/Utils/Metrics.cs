@@ -52,19 +52,19 @@ namespace BrilaBex.Utils
 			if((isUndersized && expand) || (isOversized && contract))
 			{
 				// Calculate the scaling ratios;
-				float ratio1 = ((float)target.Height) / ((float)source.Height);
-				float ratio2 = ((float)target.Width) / ((float)source.Width);
+				float heightRatio = (float)target.Height / source.Height;
+				float widthRatio = (float)target.Width / source.Width;
 
 				// Calculate the new image's width/height
 				if(isLandscape)
 				{
 					source.Width = target.Width;
-					source.Height = (int)(ratio2 * source.Height);
+					source.Height = (int)(widthRatio * source.Height);
 				}
 				else
 				{
 					source.Height = target.Height;
-					source.Width = (int)(ratio1 * source.Width);
+					source.Width = (int)(heightRatio * source.Width);
 				}
 			}
 		}
@@ -81,19 +81,19 @@ namespace BrilaBex.Utils
 				return;
 		
 			// Calculate the scaling ratios;
-			float ratio1 = ((float)within.Height) / ((float)size.Height);
-			float ratio2 = ((float)within.Width) / ((float)size.Width);
+			float heightRatio = (float)within.Height / size.Height;
+			float widthRatio = (float)within.Width / size.Width;
 
 			// Calculate the new image's width/height
-			if(ratio1 < ratio2) // Use the smaller ratio
+			if(heightRatio < widthRatio) // Use the smaller ratio
 			{
 				size.Height = within.Height;
-				size.Width = (int)(ratio1 * size.Width);
+				size.Width = (int)(heightRatio * size.Width);
 			}
 			else
 			{
 				size.Width = within.Width;
-				size.Height = (int)(ratio2 * size.Height);
+				size.Height = (int)(widthRatio * size.Height);
 			}
 		}
 
